@@ -1,0 +1,165 @@
+using UnityEngine;
+
+public class OptionsManagerScript: SingletonMonoBehaviour<OptionsManagerScript>
+{
+	public static string MUSIC_PREFS_KEY = "MUSIC";
+	public static string SOUND_PREFS_KEY = "SOUND";
+	public static string SENSIVITY_PREFS_KEY = "SENSIVITY";
+	public bool MusicOn;
+	public bool SoundOn;
+	public int Sensitivity;
+	
+	public bool isOpen;
+	private GUIAlphaAnimator alphaAnimator = new GUIAlphaAnimator();
+	private VoidDelegate closingOptionsDelegate;
+	
+	private int depth;
+	private bool isCloseGUIPlaneWasActive;
+	
+	public void Awake()
+	{
+		// Loaded in Awake so the saved choices are in place before Start methods, such as the
+		// player's Set_Sensitivity, read them.
+		LoadData();
+	}
+	
+	public void Update()
+	{
+		
+	}
+	
+	private void Start()
+	{
+		isOpen = false;
+		name = "OptionsManagerScript";
+		hideFlags = HideFlags.None;
+		DontDestroyOnLoad(this);
+		
+		// Lower GUI.depth draws on top, so this panel covers GUI left at the default depth 0.
+		depth = -2;
+	}
+	
+	public void OpenOptions(VoidDelegate _closingOptionsDelegate)
+	{
+		// Remember whether the closing plane was already shown, so DisappearOptions hides it only
+		// when this panel opened it.
+		isCloseGUIPlaneWasActive = SingletonMonoBehaviour<ClosingGUIPlane>.Instance.isOpened();
+		
+		if (!isCloseGUIPlaneWasActive)
+			SingletonMonoBehaviour<ClosingGUIPlane>.Instance.Open();
+		
+		alphaAnimator.Appear();
+		
+		closingOptionsDelegate = _closingOptionsDelegate;
+		
+		isOpen = true;
+	}
+	
+	public void DisappearOptions()
+	{
+		SaveData();
+		
+		if (!isCloseGUIPlaneWasActive)
+			SingletonMonoBehaviour<ClosingGUIPlane>.Instance.Disappear();
+		
+		// isOpen stays true, and the panel keeps drawing, until the fade ends and calls
+		// CloseOptions. The caller's delegate runs right away, not after the fade.
+		alphaAnimator.Disappear(CloseOptions);
+		
+		closingOptionsDelegate();
+	}
+	
+	public void CloseOptions()
+	{
+		isOpen = false;
+	}
+	
+	private void LoadData ()
+	{	
+		// With nothing saved yet, music and sound are on and sensitivity is 0.
+		MusicOn = Utils.IntToBool(PlayerPrefs.GetInt(MUSIC_PREFS_KEY, 1));
+		SoundOn = Utils.IntToBool(PlayerPrefs.GetInt(SOUND_PREFS_KEY, 1));
+		Sensitivity = PlayerPrefs.GetInt(SENSIVITY_PREFS_KEY, 0);
+	}
+	
+	private void SaveData ()
+	{
+		PlayerPrefs.SetInt(MUSIC_PREFS_KEY, Utils.BoolToInt(MusicOn));
+		PlayerPrefs.SetInt(SOUND_PREFS_KEY, Utils.BoolToInt(SoundOn));
+		PlayerPrefs.SetInt(SENSIVITY_PREFS_KEY, Sensitivity);
+	}
+	
+	public void OnGUI()
+	{
+		if (isOpen)
+		{
+			GUI.depth = depth;
+			GUI.matrix = Utils.GetInstance().guiMatrix;
+			
+			alphaAnimator.AnimateAlpha();
+			
+			GUI.Box(new Rect(80, 55 , 320, 200), string.Empty, SingletonMonoBehaviour<GUIFactoryScript>.Instance.dialogFrame);
+			GUI.Label(new Rect(80, 70 , 320, 20), "Options", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			
+			// standartText is a shared style and keeps the size set here, so the title drawn above
+			// gets the 20 left from the previous frame.
+			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.fontSize = 15;
+			GUI.Label(new Rect(130, 95 , 100, 20), "Aim sensitivity:", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			// The cast truncates toward zero, so 37.9 becomes 37. The -100..100 range is what
+			// Set_Sensitivity maps to a multiplier.
+			SingletonMonoBehaviour<OptionsManagerScript>.Instance.Sensitivity = (int) GUI.HorizontalSlider (new Rect (275, 100, 80, 20), SingletonMonoBehaviour<OptionsManagerScript>.Instance.Sensitivity, -100.0f, 100.0f);
+			
+			GUI.Label(new Rect(125, 125 , 100, 20), "Sound:", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			if (SoundOn)
+			{
+				if(GUI.Button(new Rect(300, 120 , 30, 30), "On", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+				{
+					SoundOn = false;
+					
+					SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				}
+			}
+			else
+			{
+				if(GUI.Button(new Rect(300, 120 , 30, 30), "Off", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+				{
+					SoundOn = true;
+					
+					SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				}
+			}
+			
+			
+			GUI.Label(new Rect(125, 160 , 100, 20), "Music:", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			if(MusicOn)
+			{
+				if(GUI.Button(new Rect(300, 155 , 30, 30), "On", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+				{
+					MusicOn = false;
+					
+					SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+		            }
+			}
+			else
+			{
+				if(GUI.Button(new Rect(300, 155 , 30, 30), "Off", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+				{
+					MusicOn = true;
+					
+					SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				}
+			}
+			
+			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.fontSize = 20;
+			if(GUI.Button(new Rect(180, 190, 120, 60), "ok", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			{
+				DisappearOptions();
+				
+				// Runs after DisappearOptions has saved the choices.
+				SingletonMonoBehaviour<AudioManagerScript>.Instance.CheckMusicPlaying();
+				
+				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+			}
+		}
+	}
+}

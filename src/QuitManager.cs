@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class QuitManager  : SingletonMonoBehaviour<QuitManager>
+{
+	public QuitManager()
+	{
+		
+	}
+	
+	/// <summary>
+	/// Must be called to keep the manager across scene loads.
+	/// </summary>
+	public void Init ()
+	{
+		hideFlags = HideFlags.None;
+		name = "QuitManager";
+		DontDestroyOnLoad (this);
+	}
+	
+	private void Update ()
+	{		
+		// The checks are independent, so one press can do several things, such as pausing the
+		// level and closing an open options panel.
+		if (Input.GetKeyDown (KeyCode.Escape))
+		{
+			if (Application.loadedLevelName == Scenes.MENU && SingletonMonoBehaviour<MenuManagerScript>.Instance.GetState() == MenuManagerScript.STATE_MENU_DEFAULT)
+				Application.Quit ();
+			
+			if (Application.loadedLevelName == Scenes.LEVEL)
+			{
+				// else-if stops a press that leaves the pause from pausing again in the same
+				// frame.
+				if (SingletonMonoBehaviour<GameManagerScript>.Instance.GetState () == GameManagerScript.PAUSE)
+					SingletonMonoBehaviour<GameManagerScript>.Instance.DisappearPause();
+				else if (SingletonMonoBehaviour<GameManagerScript>.Instance.GetState() == GameManagerScript.PLAY)
+					SingletonMonoBehaviour<GameManagerScript>.Instance.SetPauseOn();
+			}
+			
+			if (SingletonMonoBehaviour<OptionsManagerScript>.Instance.isOpen)
+				SingletonMonoBehaviour<OptionsManagerScript>.Instance.DisappearOptions();
+			
+			if (SingletonMonoBehaviour<ShopManagerScript>.Instance.isOpen)
+				SingletonMonoBehaviour<ShopManagerScript>.Instance.DisappearShop();
+		}
+	}
+}
