@@ -74,7 +74,7 @@ public class PlayerScript : MonoBehaviour
 	private void Update()
 	{
 		
-		if(GameManagerScript.state == GameManagerScript.PLAY)
+		if(GameManagerScript.state == GameManagerScript.GAMEPROCESS_STATE)
 		{
 			Control_Look();
 		}
@@ -225,7 +225,7 @@ public class PlayerScript : MonoBehaviour
 	
 	public void Fire()
 	{ 
-		if (GameManagerScript.state == GameManagerScript.PLAY)
+		if (GameManagerScript.state == GameManagerScript.GAMEPROCESS_STATE)
 		{
 			// Strict comparison, so a shot exactly shotDelay after the last one is refused.
 			if (lastShotTime + myWeapon.shotDelay < Time.time)
@@ -304,7 +304,7 @@ public class PlayerScript : MonoBehaviour
 	{
 		GUI.matrix = Utils.GetInstance().guiMatrix;
 		
-		if (GameManagerScript.state == GameManagerScript.PLAY)
+		if (GameManagerScript.state == GameManagerScript.GAMEPROCESS_STATE)
 		{
 			// (240, 160) is the screen centre only under a guiMatrix that maps a 480×320 layout to
 			// the screen.

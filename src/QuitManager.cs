@@ -30,9 +30,9 @@ public class QuitManager  : SingletonMonoBehaviour<QuitManager>
 			{
 				// else-if stops a press that leaves the pause from pausing again in the same
 				// frame.
-				if (SingletonMonoBehaviour<GameManagerScript>.Instance.GetState () == GameManagerScript.PAUSE)
+				if (SingletonMonoBehaviour<GameManagerScript>.Instance.GetState () == GameManagerScript.PAUSE_STATE)
 					SingletonMonoBehaviour<GameManagerScript>.Instance.DisappearPause();
-				else if (SingletonMonoBehaviour<GameManagerScript>.Instance.GetState() == GameManagerScript.PLAY)
+				else if (SingletonMonoBehaviour<GameManagerScript>.Instance.GetState() == GameManagerScript.GAMEPROCESS_STATE)
 					SingletonMonoBehaviour<GameManagerScript>.Instance.SetPauseOn();
 			}
 			

@@ -1,0 +1,5 @@
+public class MonetizationManager
+{
+	public static bool TapJoyActive;
+	public static bool inAppActive;
+}
