@@ -66,6 +66,15 @@ public class Launch : IDisposable
 		get { return UnityEngine.Object.FindObjectsOfType(typeof(EnemyScript)).Cast<EnemyScript>().Where(e => e.renderer.enabled).ToArray(); }
 	}
 
+	// A target with no other near it, so that a shot at it hits it alone.
+	public EnemyScript LoneTarget()
+	{
+		for (int i = 0; i < 100; i++, Do("wait 0.2"))
+			foreach (EnemyScript target in Targets)
+				if (Targets.All(other => other == target || (other.transform.position - target.transform.position).magnitude > 3)) return target;
+		throw new InvalidOperationException("no lone target");
+	}
+
 	public Transform Player { get { return GameObject.Find("Player").transform; } }
 
 	// Turns the view onto a point with one frame of mouse movement.

@@ -47,7 +47,7 @@ public class RoundTests
 		using (Launch game = new Launch().Start())
 		{
 			game.Play().Do("wait 2.5");
-			EnemyScript target = game.Targets[0];
+			EnemyScript target = game.LoneTarget();
 			int cost = target.scoreCost;
 			game.AimAt(target.transform.position).Do("click 240 160");
 			Assert.Equal(1, PlayerScript.shotsCount);
