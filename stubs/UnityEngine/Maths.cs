@@ -43,8 +43,6 @@ namespace UnityEngine
 		public override int GetHashCode() { return N.GetHashCode(); }
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return From(a.N * b.N); }
-		public static Vector3 Cross(Vector3 a, Vector3 b) { return From(Num.Vector3.Cross(a.N, b.N)); }
-		public static float Dot(Vector3 a, Vector3 b) { return Num.Vector3.Dot(a.N, b.N); }
 
 		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
 	}
