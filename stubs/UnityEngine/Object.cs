@@ -27,10 +27,8 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject gameObject in GameObject.live)
-				foreach (Component component in gameObject.components)
-					if (type.IsInstanceOfType(component)) return component;
-			return null;
+			Object[] found = FindObjectsOfType(type);
+			return found.Length > 0 ? found[0] : null;
 		}
 
 		public static Object[] FindObjectsOfType(Type type)

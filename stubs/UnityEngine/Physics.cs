@@ -107,8 +107,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject gameObject in GameObject.live)
-					if (gameObject.tag == "MainCamera" && gameObject.GetComponent<Camera>() != null) return gameObject.GetComponent<Camera>();
+				foreach (Camera camera in FindObjectsOfType(typeof(Camera)))
+					if (camera.tag == "MainCamera") return camera;
 				return null;
 			}
 		}
