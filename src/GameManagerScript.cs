@@ -340,6 +340,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 			if(GUI.Button(new Rect(80,45,120,60), "Main menu",SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
 			{
 				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				SingletonMonoBehaviour<ClosingGUIPlane>.Instance.Close();
 				Application.LoadLevel("menu");
 			}
 			if(GUI.Button(new Rect(80,100,120,60), "Options",SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))

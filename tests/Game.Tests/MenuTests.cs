@@ -42,6 +42,7 @@ public class MenuTests
 			Assert.Equal(1, PlayerPrefs.GetInt("TimesOpened"));
 			game.Play().Do("wait 0.5", "key Escape", "wait 0.5").Click("Main menu").Do("wait 0.1");
 			Assert.Equal(Scenes.MENU, Application.loadedLevelName);
+			Assert.False(ClosingGUIPlane.Instance.isOpened());
 			Assert.Equal(1, PlayerPrefs.GetInt("TimesOpened"));
 			game.Start();
 			Assert.Equal(2, PlayerPrefs.GetInt("TimesOpened"));
