@@ -25,10 +25,9 @@ public class GUIFactoryScript : SingletonMonoBehaviour<GUIFactoryScript>
 	public Font mainFont;
 
 	/// <summary>
-	/// Styles and textures are loaded in the constructor, not in Awake, so they exist as soon as
-	/// the component is created.
+	/// Styles and textures are loaded in Awake, so they exist as soon as the component is added.
 	/// </summary>
-	public GUIFactoryScript()
+	private void Awake()
 	{
 		this.name = "GUIFactoryScript";
 

@@ -195,6 +195,8 @@ namespace UnityEngine
 	{
 		public static Object Load(string path)
 		{
+			// As in the engine: no asset loads while a component is being constructed.
+			if (GameObject.constructing != null) throw new InvalidOperationException("Load is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
 			string name = Path.GetFileName(path);
 			if (File.Exists(file + ".png")) return new Texture2D(1, 1) { name = name };
