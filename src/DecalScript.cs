@@ -18,11 +18,11 @@ public class DecalScript : MonoBehaviour {
 	void Start () {
 	
 		MeshFilter meshFilter = GetComponent (typeof(MeshFilter)) as MeshFilter;
+		// The first decal to run Start supplies the vertex shape that every clamped Show starts
+		// from: the shared mesh, which no Show writes to.
+		if (MaintainStartMesh == null) MaintainStartMesh = meshFilter.sharedMesh;
 		// Reading MeshFilter.mesh gives this renderer its own mesh instance.
 		mesh = meshFilter.mesh;	
-		// The first decal to run Start supplies the vertex shape that every clamped Show starts
-		// from.
-		if (MaintainStartMesh == null) MaintainStartMesh = mesh;
 	}
 	
 	// Update is called once per frame
@@ -74,6 +74,9 @@ public class DecalScript : MonoBehaviour {
 		
 		transform.position = p;
 		transform.rotation = Quaternion.FromToRotation (Vector3.up, n);
+		// A random turn around world up varies the look of each mark; it comes before the clamp,
+		// which works in the final rotation.
+		transform.Rotate(Vector3.up, Random.Range(0,360), Space.World);
 		
 		for (int k = 0; k < mverts.Length; k++)
         {
@@ -94,8 +97,5 @@ public class DecalScript : MonoBehaviour {
     
          mesh.vertices = mverts;
     	}
-    
-    // A random turn around world up varies the look of each mark.
-    transform.Rotate(Vector3.up, Random.Range(0,360), Space.World);
     }
 }

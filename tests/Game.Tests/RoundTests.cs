@@ -60,6 +60,22 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void AShotsDecalStaysWithinTheWallItMarks()
+	{
+		using (Launch game = new Launch().Start())
+		{
+			game.Play().Do("wait 1", "click 240 160", "wait 0.5", "click 240 160");
+			Bounds wall = GameObject.Find("Wall").collider.bounds;
+			DecalScript[] shown = Object.FindObjectsOfType(typeof(DecalScript)).Cast<DecalScript>()
+				.Where(d => System.Math.Abs(d.transform.position.x - wall.center.x) < wall.extents.x).ToArray();
+			Assert.Equal(2, shown.Length);
+			foreach (DecalScript decal in shown)
+				foreach (Vector3 vertex in decal.GetComponent<MeshFilter>().mesh.vertices)
+					Assert.InRange(decal.transform.TransformPoint(vertex).z, wall.min.z, wall.max.z + 0.001f);
+		}
+	}
+
+	[Fact]
 	public void TwoTargetsInOneShotScoreDouble()
 	{
 		using (Launch game = new Launch().Start())
