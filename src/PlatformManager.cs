@@ -83,6 +83,11 @@ public class PlatformManager
 			
 			this.mobilePlatform = true;
 		}
+		
+		if (this.currentPlatform == PlatformTypes.WEB)
+		{
+			this.desktopPlatform = true;
+		}
 	}
 	
 	public PlatformTypes getPlatform ()
