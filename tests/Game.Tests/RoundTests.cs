@@ -48,6 +48,8 @@ public class RoundTests
 		{
 			game.Play().Do("wait 2.5");
 			EnemyScript target = game.LoneTarget();
+			// Only the first kind of fruit plays the hit sound.
+			target.type = EnemyManagerScript.enemiesTypes.first;
 			int cost = target.scoreCost;
 			game.AimAt(target.transform.position).Do("click 240 160");
 			Assert.Equal(1, PlayerScript.shotsCount);
