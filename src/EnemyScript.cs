@@ -72,7 +72,7 @@ public class EnemyScript : MonoBehaviour
 		// Hiding first stops Update from moving the target before the manager takes it back.
 		renderer.enabled = false;
 
-		SingletonMonoBehaviour<EnemyManagerScript>.Instance.pickUpEnemy (gameObject);
+		EnemyManagerScript.Instance.pickUpEnemy (gameObject);
 	}
 	
 	/// <summary>
@@ -86,7 +86,7 @@ public class EnemyScript : MonoBehaviour
 		{
 			type = _type;
 			
-			renderer.material.mainTexture = SingletonMonoBehaviour<EnemyManagerScript>.Instance.firstEnemyTexture;
+			renderer.material.mainTexture = EnemyManagerScript.Instance.firstEnemyTexture;
 			transform.localScale = normScale * 2;
 			velocity = 1;
 			scoreCost = 1;
@@ -95,7 +95,7 @@ public class EnemyScript : MonoBehaviour
 		{
 			type = _type;
 			
-			renderer.material.mainTexture = SingletonMonoBehaviour<EnemyManagerScript>.Instance.secondEnemyTexture;
+			renderer.material.mainTexture = EnemyManagerScript.Instance.secondEnemyTexture;
 			transform.localScale = new Vector3(normScale.x*1.4f,normScale.y*1.8f,normScale.z*1.4f);
 			velocity = 2;
 			scoreCost = 2;
@@ -104,7 +104,7 @@ public class EnemyScript : MonoBehaviour
 		{
 			type = _type;
 			
-			renderer.material.mainTexture = SingletonMonoBehaviour<EnemyManagerScript>.Instance.thirdEnemyTexture;
+			renderer.material.mainTexture = EnemyManagerScript.Instance.thirdEnemyTexture;
 			transform.localScale = normScale;
 			
 			velocity = 3;
@@ -114,7 +114,7 @@ public class EnemyScript : MonoBehaviour
 		{
 			type = _type;
 			
-			renderer.material.mainTexture = SingletonMonoBehaviour<EnemyManagerScript>.Instance.fourthEnemyTexture;
+			renderer.material.mainTexture = EnemyManagerScript.Instance.fourthEnemyTexture;
 			transform.localScale = normScale * 0.9f;
 			
 			velocity = 4;
@@ -124,7 +124,7 @@ public class EnemyScript : MonoBehaviour
 		{
 			type = _type;
 			
-			renderer.material.mainTexture = SingletonMonoBehaviour<EnemyManagerScript>.Instance.fifthEnemyTexture;
+			renderer.material.mainTexture = EnemyManagerScript.Instance.fifthEnemyTexture;
 			transform.localScale = normScale * 0.8f;
 			
 			velocity = 5;	
@@ -173,7 +173,7 @@ public class EnemyScript : MonoBehaviour
 			startX = transform.position.x;
 			cycleFlag = false;
 			// The manager keeps the latest spawn height.
-			SingletonMonoBehaviour<EnemyManagerScript>.Instance.enemyLastYPosition = startY;
+			EnemyManagerScript.Instance.enemyLastYPosition = startY;
 			renderer.enabled = true;
 		}
 	}

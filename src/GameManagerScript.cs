@@ -52,7 +52,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 	{
 		GameObject miscellaneous = GameObject.Find ("Miscellaneous");
 		guiMessageShowerScript = (GUIMessageShowerScript) miscellaneous.GetComponent (typeof(GUIMessageShowerScript));
-		ShopManager = SingletonMonoBehaviour<ShopManagerScript>.Instance;
+		ShopManager = ShopManagerScript.Instance;
 		// Shop items are applied in Awake so upgrades are in effect before any Start runs.
 		GameItemFactory.GetInstance().ApplyItems(ShopManager.items);
 	}
@@ -117,7 +117,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 		state = WIN_STATE;
 
 		alphaAnimator.Appear();
-		SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayGameOverSound();
+		AudioManagerScript.Instance.PlayGameOverSound();
 		Screen.showCursor = true;
 	}
 	
@@ -164,7 +164,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 	
 	public void SetPauseOn()
 	{
-		SingletonMonoBehaviour<ClosingGUIPlane>.Instance.Open();
+		ClosingGUIPlane.Instance.Open();
 		// Stops gameplay time; the pause fade uses real time so it still runs.
 		Time.timeScale = 0.0f;
 
@@ -179,7 +179,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 		// State and time scale only come back when the fade out ends, so buttons stay drawn while
 		// it fades.
 		alphaAnimator.Disappear(disappearDelegate);
-		SingletonMonoBehaviour<ClosingGUIPlane>.Instance.Disappear();
+		ClosingGUIPlane.Instance.Disappear();
 	}
 	
 	public void SetPauseOff()
@@ -204,64 +204,64 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 		case GAMEPROCESS_STATE:
 			// The shared text style is set to left alignment for the score and set back to centred
 			// right after.
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.alignment = TextAnchor.MiddleLeft;
+			GUIFactoryScript.Instance.standartText.alignment = TextAnchor.MiddleLeft;
 			if (lastRecordScore > 0)
 			{
-				GUI.Label(new Rect(355f,10f,120f,20f), "Last Record: " +  System.Convert.ToString(lastRecordScore), SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-				GUI.Label(new Rect(365,30f,50f,20f), "Score: ", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-				GUI.Label(new Rect(455f,30f,20f,20f), ""+ System.Convert.ToString(Score), SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+				GUI.Label(new Rect(355f,10f,120f,20f), "Last Record: " +  System.Convert.ToString(lastRecordScore), GUIFactoryScript.Instance.standartText);
+				GUI.Label(new Rect(365,30f,50f,20f), "Score: ", GUIFactoryScript.Instance.standartText);
+				GUI.Label(new Rect(455f,30f,20f,20f), ""+ System.Convert.ToString(Score), GUIFactoryScript.Instance.standartText);
 			}
 			else
 			{
-				GUI.Label(new Rect(360f,10f,50f,20f), "Score : ", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-				GUI.Label(new Rect(450f,10f,20f,20f), ""+ System.Convert.ToString(Score), SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+				GUI.Label(new Rect(360f,10f,50f,20f), "Score : ", GUIFactoryScript.Instance.standartText);
+				GUI.Label(new Rect(450f,10f,20f,20f), ""+ System.Convert.ToString(Score), GUIFactoryScript.Instance.standartText);
 			}
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.alignment = TextAnchor.MiddleCenter;
+			GUIFactoryScript.Instance.standartText.alignment = TextAnchor.MiddleCenter;
 			guiMessageShowerScript.GUIShowMessages();
 			break;
 		case WIN_STATE:
 			GUI.Box(new Rect(0,0,480,320), "");
 			if (isToFBIntegrated == true)
 			{
-				if(GUI.Button(new Rect(395,80,35,35), "", SingletonMonoBehaviour<GUIFactoryScript>.Instance.fbButton))
+				if(GUI.Button(new Rect(395,80,35,35), "", GUIFactoryScript.Instance.fbButton))
 				{
 					Application.OpenURL("http://share.game.example/fbshare.html?score=" + Score.ToString() +"&acc=" + accuracyOfFire.ToString());
 				}
 			}
 			if (isToVKIntegrated == true)
 			{
-				if(GUI.Button(new Rect(47,120,35,35), "", SingletonMonoBehaviour<GUIFactoryScript>.Instance.vkButton))
+				if(GUI.Button(new Rect(47,120,35,35), "", GUIFactoryScript.Instance.vkButton))
 				{	
 					Application.OpenURL("http://share.game.example/vkshare.html?score=" + Score.ToString() +"&acc=" + accuracyOfFire.ToString());
 				}
 			}
 			if (isToTWIntegrated == true)
 			{
-				if(GUI.Button(new Rect(395,150,35,35), "", SingletonMonoBehaviour<GUIFactoryScript>.Instance.twButton))
+				if(GUI.Button(new Rect(395,150,35,35), "", GUIFactoryScript.Instance.twButton))
 				{
 					Application.OpenURL("http://share.game.example/twshare.html?score=" + Score.ToString() +"&acc=" + accuracyOfFire.ToString());
 				}
 			}
-			GUI.BeginGroup(new Rect(80f,35f,320f,245f),"", SingletonMonoBehaviour<GUIFactoryScript>.Instance.dialogFrame);
+			GUI.BeginGroup(new Rect(80f,35f,320f,245f),"", GUIFactoryScript.Instance.dialogFrame);
 			// Time is stopped again on every GUI pass while the results are shown.
 			Time.timeScale = 0f;
 			
-			GUI.Label(new Rect(115f,5f,100f,40f), "Game over", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			GUI.Label(new Rect(115f,5f,100f,40f), "Game over", GUIFactoryScript.Instance.standartText);
 			
 			// Shared style changes; size, alignment and boldness are restored below before the
 			// buttons.
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.fontSize = 15;
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.alignment = TextAnchor.MiddleRight;
-			GUI.Label(new Rect(30f,40f,40f,20f), "Shots :", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-			GUI.Label(new Rect(30f,60f,40f,20f), "Hits :", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-			GUI.Label(new Rect(30f,80f,40f,20f), "Money :", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.fontStyle = FontStyle.Bold;
-			GUI.Label(new Rect(265f,40f,40f,20f), ""+ System.Convert.ToString(shotsTextAnim.getNumberInt()), SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-			GUI.Label(new Rect(265f,60f,40f,20f), ""+ System.Convert.ToString(hitsTextAnim.getNumberInt()), SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-			GUI.Label(new Rect(255f,80f,40f,20f), "+$" + System.Convert.ToString(moneyTextAnim.getNumberInt()), SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.fontStyle = FontStyle.Normal;
+			GUIFactoryScript.Instance.standartText.fontSize = 15;
+			GUIFactoryScript.Instance.standartText.alignment = TextAnchor.MiddleRight;
+			GUI.Label(new Rect(30f,40f,40f,20f), "Shots :", GUIFactoryScript.Instance.standartText);
+			GUI.Label(new Rect(30f,60f,40f,20f), "Hits :", GUIFactoryScript.Instance.standartText);
+			GUI.Label(new Rect(30f,80f,40f,20f), "Money :", GUIFactoryScript.Instance.standartText);
+			GUIFactoryScript.Instance.standartText.fontStyle = FontStyle.Bold;
+			GUI.Label(new Rect(265f,40f,40f,20f), ""+ System.Convert.ToString(shotsTextAnim.getNumberInt()), GUIFactoryScript.Instance.standartText);
+			GUI.Label(new Rect(265f,60f,40f,20f), ""+ System.Convert.ToString(hitsTextAnim.getNumberInt()), GUIFactoryScript.Instance.standartText);
+			GUI.Label(new Rect(255f,80f,40f,20f), "+$" + System.Convert.ToString(moneyTextAnim.getNumberInt()), GUIFactoryScript.Instance.standartText);
+			GUIFactoryScript.Instance.standartText.fontStyle = FontStyle.Normal;
 			
-			GUI.Label(new Rect(80f,100f,140f,20f), "Your accuracy of fire " + System.Convert.ToString(accuracyTextAnim.getNumberInt()) + "%", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			GUI.Label(new Rect(80f,100f,140f,20f), "Your accuracy of fire " + System.Convert.ToString(accuracyTextAnim.getNumberInt()) + "%", GUIFactoryScript.Instance.standartText);
 			
 			GUI.color = new Color(0.3f, 0.3f, 0.3f);
 			// Stars light above 30, 60 and 90 percent accuracy. With zero shots the ratio is NaN,
@@ -287,26 +287,26 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 			GUI.DrawTexture(new Rect(205f,125f,40,40),star);
 			
 			GUI.color = Color.white;
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.alignment = TextAnchor.MiddleCenter;
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.fontSize = 20;
+			GUIFactoryScript.Instance.standartText.alignment = TextAnchor.MiddleCenter;
+			GUIFactoryScript.Instance.standartText.fontSize = 20;
 
-			if(GUI.Button(new Rect(15,180,90,60), "Menu", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			if(GUI.Button(new Rect(15,180,90,60), "Menu", GUIFactoryScript.Instance.standartButton))
 			{
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				AudioManagerScript.Instance.PlayClickSound();
 				Application.LoadLevel("menu");
 			}
 			
-			if(GUI.Button(new Rect(115,180,90,60), "Shop", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			if(GUI.Button(new Rect(115,180,90,60), "Shop", GUIFactoryScript.Instance.standartButton))
 			{
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				AudioManagerScript.Instance.PlayClickSound();
 				state = SHOP_STATE;
 				VoidDelegate shopDelegate = new VoidDelegate(CloseShop);
 				ShopManager.OpenShop(shopDelegate);
 			}
 			
-			if(GUI.Button(new Rect(215,180,90,60), restart, SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			if(GUI.Button(new Rect(215,180,90,60), restart, GUIFactoryScript.Instance.standartButton))
 			{
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				AudioManagerScript.Instance.PlayClickSound();
 				Time.timeScale = 1.0f;
 				// Restart also raises the saved progress counter, so later rounds show the "Be
 				// ready!" message.
@@ -334,25 +334,25 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 			}
 			break;
 		case PAUSE_STATE:
-			GUI.BeginGroup(new Rect(100f,45f,280f,225f),"", SingletonMonoBehaviour<GUIFactoryScript>.Instance.dialogFrame);
+			GUI.BeginGroup(new Rect(100f,45f,280f,225f),"", GUIFactoryScript.Instance.dialogFrame);
 			
-			GUI.Label(new Rect(115,15,50,20), "Game paused", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-			if(GUI.Button(new Rect(80,45,120,60), "Main menu",SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			GUI.Label(new Rect(115,15,50,20), "Game paused", GUIFactoryScript.Instance.standartText);
+			if(GUI.Button(new Rect(80,45,120,60), "Main menu",GUIFactoryScript.Instance.standartButton))
 			{
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
-				SingletonMonoBehaviour<ClosingGUIPlane>.Instance.Close();
+				AudioManagerScript.Instance.PlayClickSound();
+				ClosingGUIPlane.Instance.Close();
 				Application.LoadLevel("menu");
 			}
-			if(GUI.Button(new Rect(80,100,120,60), "Options",SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			if(GUI.Button(new Rect(80,100,120,60), "Options",GUIFactoryScript.Instance.standartButton))
 			{
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				AudioManagerScript.Instance.PlayClickSound();
 				state = SETTINGS_STATE;
 				VoidDelegate optionsDelegate = new VoidDelegate(CloseOptions);
-				SingletonMonoBehaviour<OptionsManagerScript>.Instance.OpenOptions(optionsDelegate);
+				OptionsManagerScript.Instance.OpenOptions(optionsDelegate);
 			}
-			if(GUI.Button(new Rect(80,155,120,60), "Resume",SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			if(GUI.Button(new Rect(80,155,120,60), "Resume",GUIFactoryScript.Instance.standartButton))
 			{
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				AudioManagerScript.Instance.PlayClickSound();
 				DisappearPause();
 			}
 			GUI.EndGroup();

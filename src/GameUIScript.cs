@@ -17,16 +17,16 @@ public class GameUIScript
 	
 	public void DrawInterface()
 	{
-		if (GUI.Button(pauseButtonRect, "Pause", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+		if (GUI.Button(pauseButtonRect, "Pause", GUIFactoryScript.Instance.standartButton))
 		{
-			SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
-			SingletonMonoBehaviour<GameManagerScript>.Instance.SetPauseOn();
+			AudioManagerScript.Instance.PlayClickSound();
+			GameManagerScript.Instance.SetPauseOn();
 		}
 		
 		if (PlatformManager.Instance.isMobile())
 		{
 			// Touches on this button are read in MobileFire; a mouse click on it does nothing.
-			GUI.Button(fireButtonRect, "Fire", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton);
+			GUI.Button(fireButtonRect, "Fire", GUIFactoryScript.Instance.standartButton);
 		}
 	}
 	

@@ -24,13 +24,13 @@ public class MenuManagerScript : SingletonMonoBehaviour<MenuManagerScript>
 #else
 			PlatformManager.Instance.SetPlatformSpecificParameters(PlatformManager.PlatformTypes.UNITYEDITOR);
 #endif
-			SingletonMonoBehaviour<QuitManager>.Instance.Init();
-			SingletonMonoBehaviour<AudioManagerScript>.Instance.Init();
+			QuitManager.Instance.Init();
+			AudioManagerScript.Instance.Init();
 			new TimesOpenManager().initCheck();
 		}
 		
 		state = STATE_MENU_DEFAULT;
-		SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayMenuMusic();
+		AudioManagerScript.Instance.PlayMenuMusic();
 		Screen.showCursor = true;
 	}
 	
@@ -45,23 +45,23 @@ public class MenuManagerScript : SingletonMonoBehaviour<MenuManagerScript>
 		
 		if (state == STATE_MENU_DEFAULT)
 		{
-			if (GUI.Button(new Rect(180, 90, 120, 60), "Play", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			if (GUI.Button(new Rect(180, 90, 120, 60), "Play", GUIFactoryScript.Instance.standartButton))
 			{
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.StopMenuMusic();
+				AudioManagerScript.Instance.PlayClickSound();
+				AudioManagerScript.Instance.StopMenuMusic();
 				Application.LoadLevel(Scenes.LEVEL);
 			}
-			if (GUI.Button(new Rect(180, 160, 120, 60), "Shop", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			if (GUI.Button(new Rect(180, 160, 120, 60), "Shop", GUIFactoryScript.Instance.standartButton))
 			{
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				AudioManagerScript.Instance.PlayClickSound();
 				state = STATE_MENU_SHOP;
-				SingletonMonoBehaviour<ShopManagerScript>.Instance.OpenShop(new VoidDelegate(CloseWindow));
+				ShopManagerScript.Instance.OpenShop(new VoidDelegate(CloseWindow));
 			}
-			if (GUI.Button(new Rect(410, 250, 60, 60), "Options", SingletonMonoBehaviour<GUIFactoryScript>.Instance.settingsButton))
+			if (GUI.Button(new Rect(410, 250, 60, 60), "Options", GUIFactoryScript.Instance.settingsButton))
 			{
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				AudioManagerScript.Instance.PlayClickSound();
 				state = STATE_MENU_OPTIONS;
-				SingletonMonoBehaviour<OptionsManagerScript>.Instance.OpenOptions(new VoidDelegate(CloseWindow));
+				OptionsManagerScript.Instance.OpenOptions(new VoidDelegate(CloseWindow));
 			}
 		}
 	}

@@ -43,10 +43,10 @@ public class OptionsManagerScript: SingletonMonoBehaviour<OptionsManagerScript>
 	{
 		// Remember whether the closing plane was already shown, so DisappearOptions hides it only
 		// when this panel opened it.
-		isCloseGUIPlaneWasActive = SingletonMonoBehaviour<ClosingGUIPlane>.Instance.isOpened();
+		isCloseGUIPlaneWasActive = ClosingGUIPlane.Instance.isOpened();
 		
 		if (!isCloseGUIPlaneWasActive)
-			SingletonMonoBehaviour<ClosingGUIPlane>.Instance.Open();
+			ClosingGUIPlane.Instance.Open();
 		
 		alphaAnimator.Appear();
 		
@@ -60,7 +60,7 @@ public class OptionsManagerScript: SingletonMonoBehaviour<OptionsManagerScript>
 		SaveData();
 		
 		if (!isCloseGUIPlaneWasActive)
-			SingletonMonoBehaviour<ClosingGUIPlane>.Instance.Disappear();
+			ClosingGUIPlane.Instance.Disappear();
 		
 		// isOpen stays true, and the panel keeps drawing, until the fade ends and calls
 		// CloseOptions. The caller's delegate runs right away, not after the fade.
@@ -98,67 +98,67 @@ public class OptionsManagerScript: SingletonMonoBehaviour<OptionsManagerScript>
 			
 			alphaAnimator.AnimateAlpha();
 			
-			GUI.Box(new Rect(80, 55 , 320, 200), string.Empty, SingletonMonoBehaviour<GUIFactoryScript>.Instance.dialogFrame);
-			GUI.Label(new Rect(80, 70 , 320, 20), "Options", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			GUI.Box(new Rect(80, 55 , 320, 200), string.Empty, GUIFactoryScript.Instance.dialogFrame);
+			GUI.Label(new Rect(80, 70 , 320, 20), "Options", GUIFactoryScript.Instance.standartText);
 			
 			// standartText is a shared style and keeps the size set here, so the title drawn above
 			// gets the 20 left from the previous frame.
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.fontSize = 15;
-			GUI.Label(new Rect(130, 95 , 100, 20), "Aim sensitivity:", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			GUIFactoryScript.Instance.standartText.fontSize = 15;
+			GUI.Label(new Rect(130, 95 , 100, 20), "Aim sensitivity:", GUIFactoryScript.Instance.standartText);
 			// The cast truncates toward zero, so 37.9 becomes 37. The -100..100 range is what
 			// Set_Sensitivity maps to a multiplier.
-			SingletonMonoBehaviour<OptionsManagerScript>.Instance.Sensitivity = (int) GUI.HorizontalSlider (new Rect (275, 100, 80, 20), SingletonMonoBehaviour<OptionsManagerScript>.Instance.Sensitivity, -100.0f, 100.0f);
+			OptionsManagerScript.Instance.Sensitivity = (int) GUI.HorizontalSlider (new Rect (275, 100, 80, 20), OptionsManagerScript.Instance.Sensitivity, -100.0f, 100.0f);
 			
-			GUI.Label(new Rect(125, 125 , 100, 20), "Sound:", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			GUI.Label(new Rect(125, 125 , 100, 20), "Sound:", GUIFactoryScript.Instance.standartText);
 			if (SoundOn)
 			{
-				if(GUI.Button(new Rect(300, 120 , 30, 30), "On", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+				if(GUI.Button(new Rect(300, 120 , 30, 30), "On", GUIFactoryScript.Instance.standartButton))
 				{
 					SoundOn = false;
 					
-					SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+					AudioManagerScript.Instance.PlayClickSound();
 				}
 			}
 			else
 			{
-				if(GUI.Button(new Rect(300, 120 , 30, 30), "Off", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+				if(GUI.Button(new Rect(300, 120 , 30, 30), "Off", GUIFactoryScript.Instance.standartButton))
 				{
 					SoundOn = true;
 					
-					SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+					AudioManagerScript.Instance.PlayClickSound();
 				}
 			}
 			
 			
-			GUI.Label(new Rect(125, 160 , 100, 20), "Music:", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			GUI.Label(new Rect(125, 160 , 100, 20), "Music:", GUIFactoryScript.Instance.standartText);
 			if(MusicOn)
 			{
-				if(GUI.Button(new Rect(300, 155 , 30, 30), "On", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+				if(GUI.Button(new Rect(300, 155 , 30, 30), "On", GUIFactoryScript.Instance.standartButton))
 				{
 					MusicOn = false;
 					
-					SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+					AudioManagerScript.Instance.PlayClickSound();
 		            }
 			}
 			else
 			{
-				if(GUI.Button(new Rect(300, 155 , 30, 30), "Off", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+				if(GUI.Button(new Rect(300, 155 , 30, 30), "Off", GUIFactoryScript.Instance.standartButton))
 				{
 					MusicOn = true;
 					
-					SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+					AudioManagerScript.Instance.PlayClickSound();
 				}
 			}
 			
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.fontSize = 20;
-			if(GUI.Button(new Rect(180, 190, 120, 60), "ok", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			GUIFactoryScript.Instance.standartText.fontSize = 20;
+			if(GUI.Button(new Rect(180, 190, 120, 60), "ok", GUIFactoryScript.Instance.standartButton))
 			{
 				DisappearOptions();
 				
 				// Runs after DisappearOptions has saved the choices.
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.CheckMusicPlaying();
+				AudioManagerScript.Instance.CheckMusicPlaying();
 				
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				AudioManagerScript.Instance.PlayClickSound();
 			}
 		}
 	}

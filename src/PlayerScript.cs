@@ -30,7 +30,7 @@ public class PlayerScript : MonoBehaviour
 	{
 		// Maps the -100..100 slider to a multiplier from 0.1 to 2.1. The default 0 gives 1.1 and
 		// -50 gives 0.6.
-		aimSensitivity = 1.1f + SingletonMonoBehaviour<OptionsManagerScript>.Instance.Sensitivity / 100.0f;
+		aimSensitivity = 1.1f + OptionsManagerScript.Instance.Sensitivity / 100.0f;
 	}
 	#endregion
 	
@@ -236,7 +236,7 @@ public class PlayerScript : MonoBehaviour
 				// the weapon points now.
 				gunRotator.transform.rotation = weapon.transform.rotation;
 				
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayCustomSound(myWeapon.shotSound);
+				AudioManagerScript.Instance.PlayCustomSound(myWeapon.shotSound);
 				
 				shotsCount += 1;
 				fireParticles.Play();
@@ -342,7 +342,7 @@ public class PlayerScript : MonoBehaviour
 				// Doubles scoreCost on the enemy itself, before the type branches below add it to
 				// the score.
 				touched.scoreCost *= 2;
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayComboSound();
+				AudioManagerScript.Instance.PlayComboSound();
 			}
 			
 			//по типу врага назначается очки за него
@@ -352,7 +352,7 @@ public class PlayerScript : MonoBehaviour
 				
 				GameManagerScript.Score += touched.scoreCost;
 				
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayFruitHit();
+				AudioManagerScript.Instance.PlayFruitHit();
 				
 				// The shared HitParticles take the tint and size of the enemy type hit, just
 				// before they emit below.

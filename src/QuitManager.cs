@@ -23,24 +23,24 @@ public class QuitManager  : SingletonMonoBehaviour<QuitManager>
 		// level and closing an open options panel.
 		if (Input.GetKeyDown (KeyCode.Escape))
 		{
-			if (Application.loadedLevelName == Scenes.MENU && SingletonMonoBehaviour<MenuManagerScript>.Instance.GetState() == MenuManagerScript.STATE_MENU_DEFAULT)
+			if (Application.loadedLevelName == Scenes.MENU && MenuManagerScript.Instance.GetState() == MenuManagerScript.STATE_MENU_DEFAULT)
 				Application.Quit ();
 			
 			if (Application.loadedLevelName == Scenes.LEVEL)
 			{
 				// else-if stops a press that leaves the pause from pausing again in the same
 				// frame.
-				if (SingletonMonoBehaviour<GameManagerScript>.Instance.GetState () == GameManagerScript.PAUSE_STATE)
-					SingletonMonoBehaviour<GameManagerScript>.Instance.DisappearPause();
-				else if (SingletonMonoBehaviour<GameManagerScript>.Instance.GetState() == GameManagerScript.GAMEPROCESS_STATE)
-					SingletonMonoBehaviour<GameManagerScript>.Instance.SetPauseOn();
+				if (GameManagerScript.Instance.GetState () == GameManagerScript.PAUSE_STATE)
+					GameManagerScript.Instance.DisappearPause();
+				else if (GameManagerScript.Instance.GetState() == GameManagerScript.GAMEPROCESS_STATE)
+					GameManagerScript.Instance.SetPauseOn();
 			}
 			
-			if (SingletonMonoBehaviour<OptionsManagerScript>.Instance.isOpen)
-				SingletonMonoBehaviour<OptionsManagerScript>.Instance.DisappearOptions();
+			if (OptionsManagerScript.Instance.isOpen)
+				OptionsManagerScript.Instance.DisappearOptions();
 			
-			if (SingletonMonoBehaviour<ShopManagerScript>.Instance.isOpen)
-				SingletonMonoBehaviour<ShopManagerScript>.Instance.DisappearShop();
+			if (ShopManagerScript.Instance.isOpen)
+				ShopManagerScript.Instance.DisappearShop();
 		}
 	}
 }

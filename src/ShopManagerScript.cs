@@ -36,10 +36,10 @@ public class ShopManagerScript : SingletonMonoBehaviour<ShopManagerScript>
 	
 	public void OpenShop(VoidDelegate _closingShopDelegate)
 	{
-		isCloseGUIPlaneWasActive = SingletonMonoBehaviour<ClosingGUIPlane>.Instance.isOpened();
+		isCloseGUIPlaneWasActive = ClosingGUIPlane.Instance.isOpened();
 		
 		if (!isCloseGUIPlaneWasActive)
-			SingletonMonoBehaviour<ClosingGUIPlane>.Instance.Open();
+			ClosingGUIPlane.Instance.Open();
 		
 		alphaAnimator.Appear();
 		
@@ -53,7 +53,7 @@ public class ShopManagerScript : SingletonMonoBehaviour<ShopManagerScript>
 		SaveData();
 		
 		if (!isCloseGUIPlaneWasActive)
-			SingletonMonoBehaviour<ClosingGUIPlane>.Instance.Disappear();
+			ClosingGUIPlane.Instance.Disappear();
 		
 		alphaAnimator.Disappear(CloseShop);
 		
@@ -99,7 +99,7 @@ public class ShopManagerScript : SingletonMonoBehaviour<ShopManagerScript>
 	{
 		money -= itemToBuy.сost;
 		itemToBuy.isPurchased = true;
-		SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayPurchaseSound();
+		AudioManagerScript.Instance.PlayPurchaseSound();
 		SelectItem(itemToBuy);
 	}
 	
@@ -112,54 +112,54 @@ public class ShopManagerScript : SingletonMonoBehaviour<ShopManagerScript>
 			
 			alphaAnimator.AnimateAlpha();
 			
-			GUI.Box(new Rect(20, 5, 440, 310), string.Empty, SingletonMonoBehaviour<GUIFactoryScript>.Instance.dialogFrame);
-			GUI.Label(new Rect(20, 15, 440, 20), "Shop", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			GUI.Box(new Rect(20, 5, 440, 310), string.Empty, GUIFactoryScript.Instance.dialogFrame);
+			GUI.Label(new Rect(20, 15, 440, 20), "Shop", GUIFactoryScript.Instance.standartText);
 			
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.fontSize = 15;
-			GUI.Label(new Rect(340, 15, 100, 20), "$" + System.Convert.ToString(money), SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+			GUIFactoryScript.Instance.standartText.fontSize = 15;
+			GUI.Label(new Rect(340, 15, 100, 20), "$" + System.Convert.ToString(money), GUIFactoryScript.Instance.standartText);
 			
 			for (int i = 0; i < items.Count; i++)
 			{
 				float y = 45 + i * 35;
 				GUI.DrawTexture(new Rect(30, y, 30, 30), items[i].texture);
-				GUI.Label(new Rect(70, y, 100, 15), items[i].itemName, SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-				GUI.Label(new Rect(70, y + 15, 200, 15), items[i].Desc, SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
-				GUI.Label(new Rect(270, y, 70, 30), "$" + System.Convert.ToString(items[i].сost), SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+				GUI.Label(new Rect(70, y, 100, 15), items[i].itemName, GUIFactoryScript.Instance.standartText);
+				GUI.Label(new Rect(70, y + 15, 200, 15), items[i].Desc, GUIFactoryScript.Instance.standartText);
+				GUI.Label(new Rect(270, y, 70, 30), "$" + System.Convert.ToString(items[i].сost), GUIFactoryScript.Instance.standartText);
 				
 				if (!items[i].isPurchased)
 				{
-					if (GUI.Button(new Rect(350, y, 90, 30), "Buy", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+					if (GUI.Button(new Rect(350, y, 90, 30), "Buy", GUIFactoryScript.Instance.standartButton))
 					{
 						if (money >= items[i].сost)
 						{
-							SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+							AudioManagerScript.Instance.PlayClickSound();
 							itemToBuy = items[i];
-							SingletonMonoBehaviour<DialogWindowScipt>.Instance.Open(new VoidDelegate(BuyItem), null, "Buy " + items[i].itemName + "?");
+							DialogWindowScipt.Instance.Open(new VoidDelegate(BuyItem), null, "Buy " + items[i].itemName + "?");
 						}
 						else
 						{
-							SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayCancelSound();
+							AudioManagerScript.Instance.PlayCancelSound();
 						}
 					}
 				}
 				else if (items[i].isSelectable && !items[i].GetIsSelected())
 				{
-					if (GUI.Button(new Rect(350, y, 90, 30), "Select", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+					if (GUI.Button(new Rect(350, y, 90, 30), "Select", GUIFactoryScript.Instance.standartButton))
 					{
-						SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+						AudioManagerScript.Instance.PlayClickSound();
 						SelectItem(items[i]);
 					}
 				}
 				else
 				{
-					GUI.Label(new Rect(350, y, 90, 30), "Selected", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText);
+					GUI.Label(new Rect(350, y, 90, 30), "Selected", GUIFactoryScript.Instance.standartText);
 				}
 			}
 			
-			SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartText.fontSize = 20;
-			if (GUI.Button(new Rect(180, 260, 120, 50), "Back", SingletonMonoBehaviour<GUIFactoryScript>.Instance.standartButton))
+			GUIFactoryScript.Instance.standartText.fontSize = 20;
+			if (GUI.Button(new Rect(180, 260, 120, 50), "Back", GUIFactoryScript.Instance.standartButton))
 			{
-				SingletonMonoBehaviour<AudioManagerScript>.Instance.PlayClickSound();
+				AudioManagerScript.Instance.PlayClickSound();
 				DisappearShop();
 			}
 		}
