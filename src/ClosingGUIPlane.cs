@@ -37,8 +37,7 @@ public class ClosingGUIPlane : SingletonMonoBehaviour<ClosingGUIPlane> {
 
     public void Disappear() {
         // Fades out first, and Close runs as the fade's callback.
-        VoidDelegate tempDelegate = new VoidDelegate(Close);
-        alphaAnimator.Disappear(tempDelegate);
+        alphaAnimator.Disappear(Close);
     }
 
     public void Close() {

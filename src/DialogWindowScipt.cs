@@ -35,8 +35,7 @@ public class DialogWindowScipt : SingletonMonoBehaviour<DialogWindowScipt> {
 	}
 
 	public void Disappear() {
-		VoidDelegate tempDelegate = new VoidDelegate(Close);
-		alphaAnimator.Disappear(tempDelegate);
+		alphaAnimator.Disappear(Close);
 
 		ClosingGUIPlane.Instance.Disappear();
 	}

@@ -180,7 +180,7 @@ public class EnemyManagerScript : SingletonMonoBehaviour<EnemyManagerScript>
 			{
 				// Parked targets sit at x = -1000, below Xmin, so the queue check keeps them from
 				// being counted as missed again.
-				if ((((GameObject)EnemyArray[k]).transform.position.x < Xmin  || ((GameObject)EnemyArray[k]).transform.position.x > Xmax) && EnemyQueue.Contains((GameObject)EnemyArray[k]) == false)
+				if ((((GameObject)EnemyArray[k]).transform.position.x < Xmin  || ((GameObject)EnemyArray[k]).transform.position.x > Xmax) && EnemyQueue.Contains(EnemyArray[k]) == false)
 				{
 					pickUpEnemy((GameObject)EnemyArray[k]);
 					GameManagerScript.Instance.skippedFruits++;

@@ -59,7 +59,7 @@ public class GUIAlphaAnimator
 		isActive = true;
 		
 		// Clears any callback left from an earlier Appear(delegate) so it does not fire again.
-		appearDelegate = default(VoidDelegate);
+		appearDelegate = null;
 	}
 	
 	public void Appear(VoidDelegate _appearDelegate)

@@ -175,10 +175,9 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 	
 	public void DisappearPause()
 	{				
-		VoidDelegate disappearDelegate = new VoidDelegate(SetPauseOff);
 		// State and time scale only come back when the fade out ends, so buttons stay drawn while
 		// it fades.
-		alphaAnimator.Disappear(disappearDelegate);
+		alphaAnimator.Disappear(SetPauseOff);
 		ClosingGUIPlane.Instance.Disappear();
 	}
 	
@@ -300,8 +299,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 			{
 				AudioManagerScript.Instance.PlayClickSound();
 				state = SHOP_STATE;
-				VoidDelegate shopDelegate = new VoidDelegate(CloseShop);
-				ShopManager.OpenShop(shopDelegate);
+				ShopManager.OpenShop(CloseShop);
 			}
 			
 			if(GUI.Button(new Rect(215,180,90,60), restart, GUIFactoryScript.Instance.standartButton))
@@ -347,8 +345,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 			{
 				AudioManagerScript.Instance.PlayClickSound();
 				state = SETTINGS_STATE;
-				VoidDelegate optionsDelegate = new VoidDelegate(CloseOptions);
-				OptionsManagerScript.Instance.OpenOptions(optionsDelegate);
+				OptionsManagerScript.Instance.OpenOptions(CloseOptions);
 			}
 			if(GUI.Button(new Rect(80,155,120,60), "Resume",GUIFactoryScript.Instance.standartButton))
 			{

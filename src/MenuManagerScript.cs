@@ -55,13 +55,13 @@ public class MenuManagerScript : SingletonMonoBehaviour<MenuManagerScript>
 			{
 				AudioManagerScript.Instance.PlayClickSound();
 				state = STATE_MENU_SHOP;
-				ShopManagerScript.Instance.OpenShop(new VoidDelegate(CloseWindow));
+				ShopManagerScript.Instance.OpenShop(CloseWindow);
 			}
 			if (GUI.Button(new Rect(410, 250, 60, 60), "Options", GUIFactoryScript.Instance.settingsButton))
 			{
 				AudioManagerScript.Instance.PlayClickSound();
 				state = STATE_MENU_OPTIONS;
-				OptionsManagerScript.Instance.OpenOptions(new VoidDelegate(CloseWindow));
+				OptionsManagerScript.Instance.OpenOptions(CloseWindow);
 			}
 		}
 	}

@@ -246,11 +246,9 @@ public class PlayerScript : MonoBehaviour
 				recoil += 0.1f;
 				lastShotTime = Time.time;
 				
-				Ray rayRec = new Ray();
-				
-				rayRec = Camera.main.ScreenPointToRay(new Vector3(Screen.width / 2, 
-				                                                  Screen.height / 2,
-				                                                  0));
+				Ray rayRec = Camera.main.ScreenPointToRay(new Vector3(Screen.width / 2, 
+				                                                      Screen.height / 2,
+				                                                      0));
 				// Sphere cast from the screen centre, up to 500 units. Enemies are counted before
 				// HitCheck runs, so combo mode is known when scores are added, and it needs at
 				// least two enemies in one shot.
@@ -279,7 +277,7 @@ public class PlayerScript : MonoBehaviour
 				}
 				
 				//raycast стены
-				RaycastHit hit = new RaycastHit();
+				RaycastHit hit;
 				// A separate thin ray for walls. Dust shows only when the sphere hit no enemy.
 				if(Physics.Raycast(rayRec, out hit, 500))
 				{
@@ -292,7 +290,7 @@ public class PlayerScript : MonoBehaviour
 							DustParticles.transform.position = hit.point;
 							
 							DustParticles.transform.up = hit.normal;
-							DustParticles.gameObject.GetComponent<ParticleEmitter>().Emit(); ;
+							DustParticles.gameObject.GetComponent<ParticleEmitter>().Emit();
 						}
 					}
 				}

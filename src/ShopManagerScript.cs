@@ -134,7 +134,7 @@ public class ShopManagerScript : SingletonMonoBehaviour<ShopManagerScript>
 						{
 							AudioManagerScript.Instance.PlayClickSound();
 							itemToBuy = items[i];
-							DialogWindowScipt.Instance.Open(new VoidDelegate(BuyItem), null, "Buy " + items[i].itemName + "?");
+							DialogWindowScipt.Instance.Open(BuyItem, null, "Buy " + items[i].itemName + "?");
 						}
 						else
 						{

@@ -13,7 +13,7 @@ public class Utils {
 	public Matrix4x4 guiMatrix;
 
 	public Utils () {
-		Vector3 scale = new Vector3 ((float)Screen.width / ScreenWidth, (float)Screen.height / ScreenHeight, 1f);
+		Vector3 scale = new Vector3 (Screen.width / ScreenWidth, Screen.height / ScreenHeight, 1f);
 		guiMatrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale);
 	}
 	
