@@ -26,7 +26,7 @@ public class ClosingGUIPlane : SingletonMonoBehaviour<ClosingGUIPlane> {
 
             GUI.matrix = Utils.GetInstance().guiMatrix;
             // 480x320 is the virtual GUI size, and guiMatrix scales it to the real screen.
-            GUI.Box(new Rect(0, 0, 480, 320), string.Empty);
+            GUI.Box(new Rect(0, 0, Utils.ScreenWidth, Utils.ScreenHeight), string.Empty);
         }
     }
 

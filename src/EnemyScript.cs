@@ -140,14 +140,14 @@ public class EnemyScript : MonoBehaviour
 			{
 				if (directionType == typeToLeft)
 				{
-					transform.position = new Vector3(9f, Random.Range(1f,10f), 20.4f);
+					transform.position = new Vector3(EnemyManagerScript.Xmax, Random.Range(EnemyManagerScript.Ymin,EnemyManagerScript.Ymax), EnemyManagerScript.Z);
 					// Targets starting at the right edge (x 9) move left, so speed is negated;
 					// right-moving ones start at x -11.5.
 					velocity = -velocity;
 				}
 				if (directionType == typeToRight)
 				{
-					transform.position = new Vector3(-11.5f, Random.Range(1f,10f), 20.4f);
+					transform.position = new Vector3(EnemyManagerScript.Xmin, Random.Range(EnemyManagerScript.Ymin,EnemyManagerScript.Ymax), EnemyManagerScript.Z);
 					velocity = velocity;
 				}	
 			}
@@ -155,17 +155,17 @@ public class EnemyScript : MonoBehaviour
 			{
 				// Amplitude is capped at half the room between Y 1 and 10 once half the collider
 				// height is kept at each end, so the wave stays inside that band.
-				ampitude = Random.Range(0,((10f - collider.bounds.size.y/2) - (1+collider.bounds.size.y/2))/2);
+				ampitude = Random.Range(0,((EnemyManagerScript.Ymax - collider.bounds.size.y/2) - (EnemyManagerScript.Ymin+collider.bounds.size.y/2))/2);
 				if (directionType == typeToLeft)
 				{
 					// Start height is kept at least one amplitude inside the band so the sine
 					// swing of plus or minus amplitude never leaves it.
-					transform.position = new Vector3(9f, Random.Range(1f+ampitude,10f-ampitude), 20.4f);
+					transform.position = new Vector3(EnemyManagerScript.Xmax, Random.Range(EnemyManagerScript.Ymin+ampitude,EnemyManagerScript.Ymax-ampitude), EnemyManagerScript.Z);
 					velocity = -velocity;
 				}
 				if (directionType == typeToRight)
 				{
-					transform.position = new Vector3(-11.5f, Random.Range(1f+ampitude,10f-ampitude), 20.4f);
+					transform.position = new Vector3(EnemyManagerScript.Xmin, Random.Range(EnemyManagerScript.Ymin+ampitude,EnemyManagerScript.Ymax-ampitude), EnemyManagerScript.Z);
 					velocity = velocity;
 				}	
 			}

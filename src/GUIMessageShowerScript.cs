@@ -41,7 +41,7 @@ public class GUIMessageShowerScript : MonoBehaviour
 			}
 			GUI.color = new Color(1,1,1,Transparency);
 			// Centred on the 480 wide virtual screen that the GUI matrix scales to.
-			GUI.Box(new Rect((480 - w)/2,30,200,75), ShowingMessage, GUIFactoryScript.Instance.standartText);
+			GUI.Box(new Rect((Utils.ScreenWidth - w)/2,30,200,75), ShowingMessage, GUIFactoryScript.Instance.standartText);
 			
 			if (ShowStartTime+ShowDeltaTime < Time.time)
 			{

@@ -219,7 +219,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 			guiMessageShowerScript.GUIShowMessages();
 			break;
 		case WIN_STATE:
-			GUI.Box(new Rect(0,0,480,320), "");
+			GUI.Box(new Rect(0,0,Utils.ScreenWidth,Utils.ScreenHeight), "");
 			if (isToFBIntegrated == true)
 			{
 				if(GUI.Button(new Rect(395,80,35,35), "", GUIFactoryScript.Instance.fbButton))
@@ -292,7 +292,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 			if(GUI.Button(new Rect(15,180,90,60), "Menu", GUIFactoryScript.Instance.standartButton))
 			{
 				AudioManagerScript.Instance.PlayClickSound();
-				Application.LoadLevel("menu");
+				Application.LoadLevel(Scenes.MENU);
 			}
 			
 			if(GUI.Button(new Rect(115,180,90,60), "Shop", GUIFactoryScript.Instance.standartButton))
@@ -328,7 +328,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 			if(GUI.Button(new Rect(135,215,90,60), "Menu"))
 			{
 				Time.timeScale = 1.0f;
-				Application.LoadLevel("menu");
+				Application.LoadLevel(Scenes.MENU);
 			}
 			break;
 		case PAUSE_STATE:
@@ -339,7 +339,7 @@ public class GameManagerScript : SingletonMonoBehaviour<GameManagerScript>
 			{
 				AudioManagerScript.Instance.PlayClickSound();
 				ClosingGUIPlane.Instance.Close();
-				Application.LoadLevel("menu");
+				Application.LoadLevel(Scenes.MENU);
 			}
 			if(GUI.Button(new Rect(80,100,120,60), "Options",GUIFactoryScript.Instance.standartButton))
 			{
