@@ -56,7 +56,7 @@ public class ItemFactory
         shopItem.itemType = ItemFactory.ItemTypes.Beretta;
         // The texture is null if the asset is missing or is not a Texture2D.
         shopItem.texture = Resources.Load("Textures/pistol") as Texture2D;
-        shopItem.сost = 100;
+        shopItem.cost = 100;
         shopItem.isPurchaseable = true;
         shopItem.isUpgradable = false;
         shopItem.isSelectable = true;
@@ -69,7 +69,7 @@ public class ItemFactory
         shopItem.itemName = "Glock";
         shopItem.itemType = ItemFactory.ItemTypes.Glock;
         shopItem.texture = Resources.Load("Textures/glock") as Texture2D;
-        shopItem.сost = 650;
+        shopItem.cost = 650;
         shopItem.isPurchaseable = true;
         shopItem.isUpgradable = false;
         shopItem.isSelectable = true;
@@ -82,7 +82,7 @@ public class ItemFactory
         shopItem.itemName = "Remington";
         shopItem.itemType = ItemFactory.ItemTypes.Shotgun;
         shopItem.texture = Resources.Load("Textures/shotgun") as Texture2D;
-        shopItem.сost = 1500;
+        shopItem.cost = 1500;
         shopItem.isPurchaseable = true;
         shopItem.isUpgradable = false;
         shopItem.isSelectable = true;
@@ -94,7 +94,7 @@ public class ItemFactory
         shopItem.itemName = "M14";
         shopItem.itemType = ItemFactory.ItemTypes.Rifle;
         shopItem.texture = Resources.Load("Textures/rifle") as Texture2D;
-        shopItem.сost = 3000;
+        shopItem.cost = 3000;
         shopItem.isPurchaseable = true;
         shopItem.isUpgradable = false;
         shopItem.isSelectable = true;
@@ -106,7 +106,7 @@ public class ItemFactory
         shopItem.itemName = "MP5";
         shopItem.itemType = ItemFactory.ItemTypes.MP5;
         shopItem.texture = Resources.Load("Textures/mp5") as Texture2D;
-        shopItem.сost = 5000;
+        shopItem.cost = 5000;
         shopItem.isPurchaseable = true;
         shopItem.isUpgradable = false;
         shopItem.isSelectable = true;
@@ -118,7 +118,7 @@ public class ItemFactory
         shopItem.itemName = "AK47";
         shopItem.itemType = ItemFactory.ItemTypes.AK;
         shopItem.texture = Resources.Load("Textures/ak") as Texture2D;
-        shopItem.сost = 10000;
+        shopItem.cost = 10000;
         shopItem.isPurchaseable = true;
         shopItem.isUpgradable = false;
         shopItem.isSelectable = true;

@@ -15,7 +15,7 @@ public class PlayerScript : MonoBehaviour
 	private const int turn_rotating = 2;
 	#endregion
 
-	#region Metied
+	#region Methods
 	public void SetUpWeapon()
 	{
 		Vector3 position = GameItemFactory.GetInstance().SelectedWeapon.model.transform.position;

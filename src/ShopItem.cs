@@ -5,7 +5,7 @@ public class ShopItem
 	public string itemName;
 	public ItemFactory.ItemTypes itemType;
 	public Texture2D texture;
-	public int сost;
+	public int cost;
 	public bool isPurchaseable;
 	public bool isUpgradable;
 	public bool isSelectable;

@@ -97,7 +97,7 @@ public class ShopManagerScript : SingletonMonoBehaviour<ShopManagerScript>
 	
 	private void BuyItem()
 	{
-		money -= itemToBuy.сost;
+		money -= itemToBuy.cost;
 		itemToBuy.isPurchased = true;
 		AudioManagerScript.Instance.PlayPurchaseSound();
 		SelectItem(itemToBuy);
@@ -124,13 +124,13 @@ public class ShopManagerScript : SingletonMonoBehaviour<ShopManagerScript>
 				GUI.DrawTexture(new Rect(30, y, 30, 30), items[i].texture);
 				GUI.Label(new Rect(70, y, 100, 15), items[i].itemName, GUIFactoryScript.Instance.standartText);
 				GUI.Label(new Rect(70, y + 15, 200, 15), items[i].Desc, GUIFactoryScript.Instance.standartText);
-				GUI.Label(new Rect(270, y, 70, 30), "$" + System.Convert.ToString(items[i].сost), GUIFactoryScript.Instance.standartText);
+				GUI.Label(new Rect(270, y, 70, 30), "$" + System.Convert.ToString(items[i].cost), GUIFactoryScript.Instance.standartText);
 				
 				if (!items[i].isPurchased)
 				{
 					if (GUI.Button(new Rect(350, y, 90, 30), "Buy", GUIFactoryScript.Instance.standartButton))
 					{
-						if (money >= items[i].сost)
+						if (money >= items[i].cost)
 						{
 							AudioManagerScript.Instance.PlayClickSound();
 							itemToBuy = items[i];
